@@ -132,6 +132,11 @@ namespace WPFSpark
 				fluidDragStarted = false;
 				didStartDraggingOnFluidDragItem = false;
 			}
+			else if (e.ChangedButton == DragButton)
+			{
+				// A release before the threshold disarms the press too.
+				didStartDraggingOnFluidDragItem = false;
+			}
 		}
 
 	}
