@@ -74,7 +74,7 @@ namespace WPFSpark
 						{
 							if (parentLBItem == null)
 							{
-								parentFWPanel.BeginFluidDrag(AssociatedObject as UIElement, location);
+								parentFWPanel.BeginFluidDrag(AssociatedObject, location);
 							}
 							else
 							{
@@ -90,7 +90,7 @@ namespace WPFSpark
 						Point mousePosition = e.GetPosition(parentFWPanel);
 						if (parentLBItem == null)
 						{
-							parentFWPanel.FluidDrag(AssociatedObject as UIElement, location, mousePosition);
+							parentFWPanel.FluidDrag(AssociatedObject, location, mousePosition);
 						}
 						else
 						{
@@ -114,15 +114,15 @@ namespace WPFSpark
 				}
 				if (AssociatedObject is FrameworkElement && parentFWPanel != null && fluidDragStarted)
 				{
-					Point mousePosition = e.GetPosition ((IInputElement)parentFWPanel);
+					Point mousePosition = e.GetPosition (parentFWPanel);
 
 					if (parentLBItem == null)
 					{
-						parentFWPanel.EndFluidDrag((UIElement)AssociatedObject, location, mousePosition);
+						parentFWPanel.EndFluidDrag(AssociatedObject, location, mousePosition);
 					}
 					else
 					{
-						parentFWPanel.EndFluidDrag((UIElement)parentLBItem, location, mousePosition);
+						parentFWPanel.EndFluidDrag(parentLBItem, location, mousePosition);
 					}
 				}
 
