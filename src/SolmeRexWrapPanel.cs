@@ -9,7 +9,7 @@ namespace WPFSpark
 		/// <summary>
 		/// Zero duration makes the first layout place items without animating.
 		/// </summary>
-		protected override TimeSpan FIRST_TIME_ANIMATION_DURATION =>TimeSpan.FromMilliseconds(0); 
+		protected override TimeSpan FIRST_TIME_ANIMATION_DURATION =>TimeSpan.Zero; 
 
 		public event FluidDragEndEventHandler OnDragEnd;
 		public event EventHandler OnDragBegin;
