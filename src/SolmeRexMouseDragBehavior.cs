@@ -126,7 +126,7 @@ namespace WPFSpark
 					}
 				}
 
-				// the mouseup has been identified as part of fluid drag so aborb the event
+				// the mouseup has been identified as part of fluid drag so absorb the event
 				e.Handled = true;
 				// Clearing both flags means the next drag must pass the threshold again.
 				fluidDragStarted = false;
